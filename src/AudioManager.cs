@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the button, complete and fail clips through this object's AudioSource. Each scene holds
+/// one, and Awake makes it the instance the other scripts call.
+/// </summary>
+public class AudioManager : MonoBehaviour {
+
+	public static AudioManager __Instant;
+
+	public AudioClip buttonClick;
+	public AudioClip gameComplete;
+	public AudioClip gameFail;
+	AudioSource source;
+
+	void Awake () {
+		__Instant = this;
+		source = GetComponent<AudioSource>();
+	}
+
+	public void AM_OnButtonClick () {
+		source.PlayOneShot (buttonClick);
+	}
+
+	public void AM_OnGameComplete () {
+		source.PlayOneShot (gameComplete);
+	}
+
+	public void AM_OnGameFail () {
+		source.PlayOneShot (gameFail);
+	}
+}
