@@ -135,10 +135,10 @@ public class GameController : MonoBehaviour {
         }
         else
         {
-            // Replaying an older level leaves progress alone and points levelName at that same
-            // level.
+            // Replaying an older level leaves progress alone and points levelName at the level
+            // after it.
             PlayerPrefs.SetInt(Constant._LevelSelected, Slevel);
-            levelName = "Level" + Slevel.ToString();
+            levelName = "Level" + (Slevel + 1).ToString();
         }
         Constant.GetInstance.changeState(3);
     }
