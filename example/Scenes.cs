@@ -64,8 +64,6 @@ public static class Scenes
 
 	static void Build(string name)
 	{
-		if (!Order.Contains(name))
-			throw new ArgumentException("no scene " + name);
 		if (name == "Splash")
 		{
 			Obj("SplashCode").AddComponent<SplashCode>();

@@ -191,6 +191,8 @@ namespace UnityEngine
 
 		public static void Load(string name)
 		{
+			if (!scenes.Contains(name))
+				throw new ArgumentException("no scene " + name);
 			objects.Clear();
 			started.Clear();
 			scene = name;
