@@ -31,6 +31,7 @@ public class GameTests
 	static bool On(string name) => Engine.objects.Find(o => o.name == name).activeSelf;
 	static T Get<T>(string name) where T : class => GameObject.Find(name).GetComponent<T>();
 	static float Cash => PlayerPrefs.GetFloat(Constant._Cash);
+	static float TimeLeft => Get<GameController>("GameController").totalTime;
 	static string[] Prices() => Enumerable.Range(1, 4).Select(n => Get<Text>("Price" + n).text).ToArray();
 
 	string[] Lines() => output.ToString().Split(Environment.NewLine);
@@ -233,18 +234,18 @@ public class GameTests
 		Do("frames 60");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Constant.gamepause || Constant.gameover || Constant.gameComeplete);
-		float left = Get<GameController>("GameController").totalTime;
+		float left = TimeLeft;
 		Assert.InRange(left, 178.99f, 179.01f);
 		Do("GameController.OnPause", "GameController.OnPause", "frames 30");
 		Assert.True(On("pausePanel"));
-		Assert.Equal(left, Get<GameController>("GameController").totalTime);
+		Assert.Equal(left, TimeLeft);
 		Assert.Equal(new[] { "changeState(2)", "changeState(0)" }, Calls("changeState"));
 		Do("GameController.OnResume", "frames 30");
 		Assert.False(On("pausePanel"));
-		Assert.True(Get<GameController>("GameController").totalTime < left);
+		Assert.True(TimeLeft < left);
 		Do("GameController.OnRestart");
 		Assert.Equal("Level2", Engine.scene);
-		Assert.Equal(180, Get<GameController>("GameController").totalTime);
+		Assert.Equal(180, TimeLeft);
 		Do("GameController.MainMenu");
 		Assert.Equal("MainMenu", Engine.scene);
 	}
@@ -287,15 +288,15 @@ public class GameTests
 	{
 		Scenes.Begin("Level1");
 		Do("frames 1", "GameController.addHp");
-		float left = Get<GameController>("GameController").totalTime;
+		float left = TimeLeft;
 		Do("frames 30", "GameController.sure", "GameController.fullHealth");
 		Assert.True(On("addHpPanel"));
-		Assert.Equal(left, Get<GameController>("GameController").totalTime);
+		Assert.Equal(left, TimeLeft);
 		Assert.Equal(new[] { "openVideo(3)" }, Calls("openVideo"));
 		Assert.Equal(350, Get<FPSPlayer>("FPS Player").hitPoints);
 		Do("GameController.cancel", "frames 30");
 		Assert.False(On("addHpPanel"));
-		Assert.True(Get<GameController>("GameController").totalTime < left);
+		Assert.True(TimeLeft < left);
 	}
 
 	[Fact]
