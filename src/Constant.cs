@@ -87,6 +87,7 @@ public class Constant : MonoBehaviour{
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        jc.Dispose();
         return jo;
     }
 
@@ -97,26 +98,27 @@ public class Constant : MonoBehaviour{
     {
         AndroidJavaObject jo = getAndroidJo();
         jo.Call(name);
+        jo.Dispose();
     }
 
     public int getStatus()
     {
-        nStatus = getAndroidJo().Call<int>("getStatus");
+        using (AndroidJavaObject jo = getAndroidJo()) nStatus = jo.Call<int>("getStatus");
         return nStatus;
     }
     public bool getReward()
     {
-        bReward = getAndroidJo().Call<bool>("getReward");
+        using (AndroidJavaObject jo = getAndroidJo()) bReward = jo.Call<bool>("getReward");
         return bReward;
     }
     public bool getOrder()
     {
-        bOrder = getAndroidJo().Call<bool>("getOrder");
+        using (AndroidJavaObject jo = getAndroidJo()) bOrder = jo.Call<bool>("getOrder");
         return bOrder;
     }
     public string getChannel()
     {
-        sChannel = getAndroidJo().Call<string>("getChannel");
+        using (AndroidJavaObject jo = getAndroidJo()) sChannel = jo.Call<string>("getChannel");
         return sChannel;
     }
     public void openInsert()
@@ -135,7 +137,7 @@ public class Constant : MonoBehaviour{
     }
     public void openVideo(int num)
     {
-        getAndroidJo().Call("openVideo", num);
+        using (AndroidJavaObject jo = getAndroidJo()) jo.Call("openVideo", num);
     }
 
     public void exit()
@@ -146,7 +148,7 @@ public class Constant : MonoBehaviour{
 
     public void pay(int num)
     {
-        getAndroidJo().Call("pay" , num);
+        using (AndroidJavaObject jo = getAndroidJo()) jo.Call("pay" , num);
     }
 
     public void gameOver()
@@ -161,12 +163,12 @@ public class Constant : MonoBehaviour{
     public void changeState(int num)
     {
         Debug.Log("changeState" + num);
-        getAndroidJo().Call("changeState", num);
+        using (AndroidJavaObject jo = getAndroidJo()) jo.Call("changeState", num);
     }
 
     public void setScene(int num)
     {
-        getAndroidJo().Call("setScene", num);
+        using (AndroidJavaObject jo = getAndroidJo()) jo.Call("setScene", num);
     }
 
     public void moreGame()
@@ -181,7 +183,7 @@ public class Constant : MonoBehaviour{
 
     public void showTip(string s)
     {
-        getAndroidJo().Call("showTip", s);
+        using (AndroidJavaObject jo = getAndroidJo()) jo.Call("showTip", s);
     }
 
 

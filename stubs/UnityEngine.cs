@@ -148,8 +148,11 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { }
 	}
 
-	/// <summary>Wraps the Java object that a call reaches; Call finds its method by name and arguments.</summary>
-	public class AndroidJavaObject
+	/// <summary>
+	/// Wraps the Java object that a call reaches; Call finds its method by name and arguments. It holds
+	/// no native reference, so Dispose has nothing to release.
+	/// </summary>
+	public class AndroidJavaObject : IDisposable
 	{
 		static readonly Dictionary<string, object> statics = new Dictionary<string, object>();
 		readonly object target;
@@ -164,6 +167,8 @@ namespace UnityEngine
 
 		public T Call<T>(string methodName, params object[] args) =>
 			(T)target.GetType().GetMethod(methodName, args.Select(a => a.GetType()).ToArray()).Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+
+		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
