@@ -96,9 +96,7 @@ public class Constant : MonoBehaviour{
     /// </summary>
     public void androidJni(string name)
     {
-        AndroidJavaObject jo = getAndroidJo();
-        jo.Call(name);
-        jo.Dispose();
+        using (AndroidJavaObject jo = getAndroidJo()) jo.Call(name);
     }
 
     public int getStatus()
