@@ -61,7 +61,6 @@ public class GameController : MonoBehaviour {
         // Time.deltaTime is 0 while timeScale is 0, so the countdown freezes on pause, fail and
         // complete.
         totalTime -= Time.deltaTime;
-        int tempTime = (int)totalTime;
         CalculateTime();
         string timestring = string.Empty;
         timestring += (int)Minuts;
