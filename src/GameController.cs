@@ -16,9 +16,9 @@ public class GameController : MonoBehaviour {
 
     public GameObject addHpPanel;
 
-    float Minuts;
+    float Minutes;
     float Hours;
-    float Secont;
+    float Seconds;
     public float totalTime = 0;
 
 
@@ -63,9 +63,9 @@ public class GameController : MonoBehaviour {
         totalTime -= Time.deltaTime;
         CalculateTime();
         string timestring = string.Empty;
-        timestring += (int)Minuts;
+        timestring += (int)Minutes;
         timestring += ":";
-        timestring += (int)Secont;
+        timestring += (int)Seconds;
 
     }
 
@@ -165,13 +165,13 @@ public class GameController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Example: totalTime 125 gives Minuts 2.083, shown as 2, and Secont 5.
+    /// Example: totalTime 125 gives Minutes 2.083, shown as 2, and Seconds 5.
     /// </summary>
     void CalculateTime()
     {
-        Minuts = totalTime / 60;
-        Hours = Minuts / 60;
-        Secont = totalTime % 60;
+        Minutes = totalTime / 60;
+        Hours = Minutes / 60;
+        Seconds = totalTime % 60;
     }
 
     /// <summary>
