@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class AudioManager : MonoBehaviour {
 
-	public static AudioManager __Instant;
+	public static AudioManager __Instance;
 
 	public AudioClip buttonClick;
 	public AudioClip gameComplete;
@@ -14,7 +14,7 @@ public class AudioManager : MonoBehaviour {
 	AudioSource source;
 
 	void Awake () {
-		__Instant = this;
+		__Instance = this;
 		source = GetComponent<AudioSource>();
 	}
 

@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour {
     {
         Application.LoadLevel(Application.loadedLevel);
         pausePanel.SetActive(false);
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.__Instance.AM_OnButtonClick();
     }
 
     public void OnResume()
@@ -81,7 +81,7 @@ public class GameController : MonoBehaviour {
         Time.timeScale = 1;
         Constant.gamepause = false;
         pausePanel.SetActive(false);
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.__Instance.AM_OnButtonClick();
     }
 
     public void OnPause()
@@ -92,7 +92,7 @@ public class GameController : MonoBehaviour {
             Time.timeScale = 0;
             Constant.gamepause = true;
             pausePanel.SetActive(true);
-            AudioManager.__Instant.AM_OnButtonClick();
+            AudioManager.__Instance.AM_OnButtonClick();
             Constant.GetInstance.changeState(0);
         }
     }
@@ -100,7 +100,7 @@ public class GameController : MonoBehaviour {
     public void MainMenu()
     {
         Application.LoadLevel("MainMenu");
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.__Instance.AM_OnButtonClick();
     }
 
     public void OnComplete()
@@ -109,7 +109,7 @@ public class GameController : MonoBehaviour {
         mainPanel.SetActive(false);
         Time.timeScale = 0;
 
-        AudioManager.__Instant.AM_OnGameComplete();
+        AudioManager.__Instance.AM_OnGameComplete();
 
         // Fixed reward added to stored cash on every completion, replays included.
         float val = 600;
@@ -148,7 +148,7 @@ public class GameController : MonoBehaviour {
         Debug.Log("Constant Ads Call " + Constant.AdsFailCount);
         gFailPanel.SetActive(true);
         mainPanel.SetActive(false);
-        AudioManager.__Instant.AM_OnGameFail();
+        AudioManager.__Instance.AM_OnGameFail();
         Constant.GetInstance.changeState(3);
     }
 
@@ -160,7 +160,7 @@ public class GameController : MonoBehaviour {
     {
         Slevel = Slevel + 1;
         PlayerPrefs.SetInt(Constant._LevelSelected, Slevel);
-        AudioManager.__Instant.AM_OnButtonClick();
+        AudioManager.__Instance.AM_OnButtonClick();
         Application.LoadLevel(levelName);
     }
 

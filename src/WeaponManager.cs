@@ -99,7 +99,7 @@ public class WeaponManager : MonoBehaviour {
 
 		float wPrice = Wprice [1];
 
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 
         // In reward mode the video is offered even when cash would cover the price, and getM4
         // completes the unlock.
@@ -144,7 +144,7 @@ public class WeaponManager : MonoBehaviour {
 
 		float wPrice = Wprice [2];
 
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 
         if (Constant.GetInstance.getReward())
         {
@@ -182,7 +182,7 @@ public class WeaponManager : MonoBehaviour {
 		
 		float wPrice = Wprice [3];
 		
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		
 		// Weapon 4 has no video path and no buy flag, and Awake never clears it.
 		if(cashamt >= wPrice)
@@ -217,7 +217,7 @@ public class WeaponManager : MonoBehaviour {
 		case 1:
 
 			Weapon[index-1].SetActive (true);
-			AudioManager.__Instant.AM_OnButtonClick ();
+			AudioManager.__Instance.AM_OnButtonClick ();
 			// A locked weapon 1 shows no lock button and only disables next. The selection is
 			// saved only for owned weapons.
 			if(PlayerPrefs.GetInt (Constant._Weapon1) == 1)
@@ -233,7 +233,7 @@ public class WeaponManager : MonoBehaviour {
 
 		case 2:
 			Weapon[index-1].SetActive (true);
-			AudioManager.__Instant.AM_OnButtonClick ();
+			AudioManager.__Instance.AM_OnButtonClick ();
 			if(PlayerPrefs.GetInt (Constant._Weapon2) == 1)
 			{
 				PlayerPrefs.SetInt(Constant._Weapon, 2);
@@ -248,7 +248,7 @@ public class WeaponManager : MonoBehaviour {
 
 		case 3:
 			Weapon[index-1].SetActive (true);
-			AudioManager.__Instant.AM_OnButtonClick ();
+			AudioManager.__Instance.AM_OnButtonClick ();
 			if(PlayerPrefs.GetInt (Constant._Weapon3) == 1)
 			{
 				PlayerPrefs.SetInt(Constant._Weapon, 3);
@@ -263,7 +263,7 @@ public class WeaponManager : MonoBehaviour {
 
 		case 4:
 			Weapon[index-1].SetActive (true);
-			AudioManager.__Instant.AM_OnButtonClick ();
+			AudioManager.__Instance.AM_OnButtonClick ();
 			if(PlayerPrefs.GetInt (Constant._Weapon4) == 1)
 			{
 				PlayerPrefs.SetInt(Constant._Weapon, 4);

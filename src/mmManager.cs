@@ -117,34 +117,34 @@ public class mmManager : MonoBehaviour {
 	}
 	
 	public void Yes(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		Application.Quit();
 	}
 
 	public void No(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		exitPanel.SetActive (false);
 	}
 
 	public void Play(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		wPanel.SetActive (true);
 		mPanel.SetActive (false);
         Constant.GetInstance.changeState(4);
     }
 	
 	public void MoreFun(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		Application.OpenURL(Constant.__MoreApp);
 	}
 	
 	public void RateUs(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		Application.OpenURL (Constant.__RateUs);
 	}
 	
 	public void MoveLevelPanel(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		wPanel.SetActive (false);
 		lPanel.SetActive (true);
 		// The ad button is hidden on the level panel, and BackWeaponPanel shows it again.
@@ -153,20 +153,20 @@ public class mmManager : MonoBehaviour {
     }
 	
 	public void MoveLoadingPanel(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		lPanel.SetActive (false);
 		Loading.SetActive (true);
 	}
 
 	public void BackMainMenu(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		wPanel.SetActive (false);
 		mPanel.SetActive (true);
         Constant.GetInstance.changeState(1);
     }
 
 	public void BackWeaponPanel(){
-		AudioManager.__Instant.AM_OnButtonClick ();
+		AudioManager.__Instance.AM_OnButtonClick ();
 		wPanel.SetActive (true);
 		lPanel.SetActive (false);
 		ad_btn.SetActive (true);
