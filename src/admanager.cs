@@ -18,8 +18,8 @@ public class admanager : MonoBehaviour {
 
 
 	public void openInsertAD(int num){
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		// Without an activity, the request is dropped silently.
 		if (jo != null) {
 			jo.Call ("openInsert",num);
@@ -29,8 +29,8 @@ public class admanager : MonoBehaviour {
 	}
 
 	public void openVideoAD(int num){
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		if (jo != null) {
 			jo.Call ("openVideo",num);
 		}else{
@@ -41,8 +41,8 @@ public class admanager : MonoBehaviour {
 
 
 	public void openBannerAD(){
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		if (jo != null) {
 			// The scene is set to 1 before the banner opens, and destroyBannerAD sets it back to 0
 			// before destroying, so keep the two calls paired in this order.
@@ -54,8 +54,8 @@ public class admanager : MonoBehaviour {
 	}
 
 	public void destroyBannerAD(){
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		if (jo != null) {
 			jo.Call ("setScene",0);
 			jo.Call ("destroyBanner");
@@ -66,8 +66,8 @@ public class admanager : MonoBehaviour {
 
 
 	public void exit(){
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		if (jo != null) {
 			jo.Call ("exit");
 		}else{
@@ -77,8 +77,8 @@ public class admanager : MonoBehaviour {
 
 
 	public void pay(int toolId){
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		if (jo != null) {
 			jo.Call ("pay",toolId);
 		}else{
@@ -88,8 +88,8 @@ public class admanager : MonoBehaviour {
 
 	public void setBuDanScene(int num){
 		Debug.Log ("setBuDanScene"+num);
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		if (jo != null) {
 			jo.Call ("setBuDanScene",num);
 		}else{
@@ -98,8 +98,8 @@ public class admanager : MonoBehaviour {
 	}
 
 	public void addHp(){
-		AndroidJavaClass cnpObj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = cnpObj.GetStatic<AndroidJavaObject>("currentActivity");    
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");    
 		if (jo != null) {
 			jo.Call ("addHp");
 		}else{
