@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class SplashCode : MonoBehaviour {
 
 
-	int value;
+	int frameCount;
 
 
 	IEnumerator Start () {
@@ -17,8 +17,8 @@ public class SplashCode : MonoBehaviour {
 
 
 		// Counts frames, not time: MainMenu loads on the 100th frame.
-		value = value + 1;
-		if (value == 100) {
+		frameCount = frameCount + 1;
+		if (frameCount == 100) {
 			print("ads");
 			SceneManager.LoadScene ("MainMenu");
 
